@@ -1,0 +1,6 @@
+namespace VNDBUtils
+{
+    internal class DACString
+    {
+    }
+}
