@@ -27,6 +27,15 @@ namespace VNDBUtils
 
         #endregion
 
+        public DataAccessAliasTable(MqDBTools404.CMqDataStoreCollection dataStoreCollection, MqDBTools404.cenDataStoreType cenDataStoreType, string tableName)
+        {
+            _dataStoreCollection = dataStoreCollection;
+            _cenDataStoreType = cenDataStoreType;
+            _TableName = tableName;
+            VNDataStore = new VNDataStore(_dataStoreCollection.Item(_cenDataStoreType));
+            QueryHelper = new SQLQuery();
+        }
+
         /// <summary>
         /// Reference to the DataStore object associated to the DAO.
         /// </summary>

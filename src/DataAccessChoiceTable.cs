@@ -27,6 +27,16 @@ namespace VNDBUtils
         private string _TableName;
         #endregion
 
+        public DataAccessChoiceTable(MqDBTools404.CMqDataStoreCollection dataStoreCollection, MqDBTools404.cenDataStoreType cenDataStoreType, string tableName)
+        {
+            _dataStoreCollection = dataStoreCollection;
+            _cenDataStoreType = cenDataStoreType;
+            _TableName = tableName;
+            VNDataStore = new VNDataStore(_dataStoreCollection.Item(_cenDataStoreType));
+            QueryHelper = new SQLQuery();
+            _dataAccessAliasTable = new DataAccessAliasTable(dataStoreCollection, cenDataStoreType, tableName);
+        }
+
         public IChoiceValue Data { get; set; }
 
         /// <summary>

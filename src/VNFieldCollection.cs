@@ -116,6 +116,12 @@ namespace VNDBUtils
         }
 
 
+        //Finds the field with this FieldGID, else null
+        public CMqField GetFieldByGID(string fieldGID)
+        {
+            return MqFields.Items().Cast<CMqField>().FirstOrDefault(x => x.FieldGID == fieldGID);
+        }
+
         /// <summary>
         /// Each member is read dynamically, and the enum casts require the source values to be
         /// convertible to cenDataTypeEnum and cenDataStoreType. Both WhereDefinition and

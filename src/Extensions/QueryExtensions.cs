@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using VNDBUtils.Enums;
 
 namespace VNDBUtils.Extensions
