@@ -16,6 +16,7 @@ namespace VNDBUtils
             sql.Append(SQLClause.From + table);
 
             _sqlSelect = sql.ToString();
+            _where = null;
         }
 
         public void Select(Dictionary<string, string> fields, string mainDataTable)
@@ -39,6 +40,7 @@ namespace VNDBUtils
             sql.Append(SQLClause.From + mainDataTable);
 
             _sqlSelect = sql.ToString();
+            _where = null;
         }
 
         private void AddOneParamCondition(string whereOperator, string field, string value)

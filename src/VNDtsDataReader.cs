@@ -91,6 +91,7 @@ namespace VNDBUtils
                     if (sCol != null)
                     {
                         oRow[sCol] = value;
+                        bRes = true;
                     }
 
                 }
