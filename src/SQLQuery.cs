@@ -56,9 +56,10 @@ namespace VNDBUtils
 
             _where += field + " IN ( ";
 
+            int iIndex = 0;
             foreach (var value in values)
             {
-                if (value == values[(values.Count()) - 1])
+                if (iIndex++ == (values.Count()) - 1)
                 { _where += value; }
                 else
                 {_where += value + ","; }

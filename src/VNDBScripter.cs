@@ -171,14 +171,14 @@ namespace VNDBUtils
                                     sSQL = sQry.Substring(iLastStart - 1);
                                 }
 
-                                bRes = ExecuteSQL(sSQL, oSQLSvr);
+                                bRes &= ExecuteSQL(sSQL, oSQLSvr);
                                 iLastStart = iNewStart;
 
                             }
                         }
                         else
                         {
-                            bRes = ExecuteSQL(sQry, oSQLSvr);
+                            bRes &= ExecuteSQL(sQry, oSQLSvr);
                         }
                     }
                 }

@@ -1,7 +1,8 @@
 // Plain stand-in for MqDBTools404's CMqSQLServer: SQL Server cannot run on this machine and no
 // served package runs T-SQL. It keeps in memory the databases made through it for each server
-// name, answers how many of them have a name, and writes each batch it is given, with its
-// database, through MqEventLog.
+// name and the tables made in each, answers how many of the databases have a name, refuses a
+// table that its database already has, and writes each batch it is given, with its database,
+// through MqEventLog.
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
@@ -12,6 +13,7 @@ namespace MqDBTools404
     public class CMqSQLServer
     {
         private static Dictionary<string, HashSet<string>> s_oDatabases = new Dictionary<string, HashSet<string>>(StringComparer.OrdinalIgnoreCase);
+        private static HashSet<string> s_oTables = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
         private string m_sServer;
         private string m_sDatabase = "master";
@@ -59,6 +61,10 @@ namespace MqDBTools404
             Match oMatch = Regex.Match(sSQL, @"^CREATE DATABASE \[((?:[^\]]|\]\])*)\]$", RegexOptions.IgnoreCase);
             if (oMatch.Success)
                 Databases.Add(oMatch.Groups[1].Value.Replace("]]", "]"));
+
+            oMatch = Regex.Match(sSQL.Trim(), @"^CREATE TABLE (\S+)", RegexOptions.IgnoreCase);
+            if (oMatch.Success && !s_oTables.Add(m_sServer + "/" + m_sDatabase + "/" + oMatch.Groups[1].Value))
+                return false;
 
             return true;
         }

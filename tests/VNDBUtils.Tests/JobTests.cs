@@ -106,6 +106,10 @@ namespace VNDBUtils.Tests
             Assert.Contains("Information (Normal): CMqSQLServer " + sServer + "/Sales: CREATE TABLE t (n int)", sLines);
             Assert.Contains("Information (Normal): CMqSQLServer " + sServer + "/Sales: INSERT [dbo].[t] ([n]) VALUES (1)", sLines);
             Assert.Contains("Information (Normal): CMqSQLServer " + sServer + "/Sales: INSERT [dbo].[t] ([n]) VALUES (2)", sLines);
+
+            string sFailFolder = ScriptFolders.Create("Stock");
+            File.WriteAllText(Path.Combine(sFailFolder, "Stock", "Data", "1.sql"), "CREATE TABLE t (n int)\nINSERT [dbo].[t] ([n]) VALUES (1)\n");
+            Assert.False(new VNDBScripter().CreateDBsFromFolder(sFailFolder, sServer));
         }
     }
 

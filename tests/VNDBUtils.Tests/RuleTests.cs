@@ -19,10 +19,10 @@ namespace VNDBUtils.Tests
         {
             var oQuery = new SQLQuery();
             oQuery.Select(new Dictionary<string, string> { { "nId", "" }, { "tName", "" } }, "tblColor");
-            oQuery.AddINCondition("nId", new List<string> { "1", "3" });
+            oQuery.AddINCondition("nId", new List<string> { "1", "3", "1" });
             oQuery.AddEqualCondition("tName", null);
 
-            Assert.Equal("SELECT nId, tName FROM tblColor WHERE nId IN ( 1,3) AND tName = ''", oQuery.ToString());
+            Assert.Equal("SELECT nId, tName FROM tblColor WHERE nId IN ( 1,3,1) AND tName = ''", oQuery.ToString());
         }
 
         [Fact]
