@@ -62,39 +62,39 @@ namespace VNDBUtils
 
                     string sDBName = oINI.Read("Name", "DBInfo");
                     string sLogin = "censusapplication";
-                    string sPsswd = CEN_PASSWORD();;
+                    string sPsswd = CEN_PASSWORD();
 
                     if (sDBName != "")
                     {
                         
-                        var oSQLSever = new CMqSQLServer();
+                        var oSQLServer = new CMqSQLServer();
                         string sServerName = "";
                         bool bConnected = true;
 
-                        if (oSQLSever.LogInSA(ref sServerName, ref sSQLServer, ref bConnected))
+                        if (oSQLServer.LogInSA(ref sServerName, ref sSQLServer, ref bConnected))
                         {
                             string sStrProc = "SELECT COUNT(*) FROM sys.databases WHERE Name='" + (sDBName ?? "").Replace("'", "''") + "'";
 
                             sServerName = null;
-                            if ((int)oSQLSever.RunStoredProcedureOneResult(ref sStrProc, ref sServerName) == 0)
+                            if ((int)oSQLServer.RunStoredProcedureOneResult(ref sStrProc, ref sServerName) == 0)
                             {
                                 MqEventLog.LogInformation("Creating Database " + sDBName);
 
                                 sStrProc = "CREATE DATABASE [" + (sDBName ?? "").Replace("]", "]]") + "]";
 
                                 bConnected = false;
-                                int iKpID = 0;
+                                int iKPID = 0;
                                 int iRideID = 0;
-                                if (oSQLSever.RunStoredProcedureNoResults(ref sStrProc, ref bConnected, ref iKpID, ref iRideID))
+                                if (oSQLServer.RunStoredProcedureNoResults(ref sStrProc, ref bConnected, ref iKPID, ref iRideID))
                                 {
                                     try
                                     {
                                         sStrProc = "ALTER DATABASE [" + (sDBName ?? "").Replace("]", "]]") + "] SET AUTO_CLOSE OFF";
 
                                         bConnected = false;
-                                        iKpID = 0;
+                                        iKPID = 0;
                                         iRideID = 0;
-                                        oSQLSever.RunStoredProcedureNoResults(ref sStrProc, ref bConnected, ref iKpID, ref iRideID);
+                                        oSQLServer.RunStoredProcedureNoResults(ref sStrProc, ref bConnected, ref iKPID, ref iRideID);
                                     }
                                     catch (Exception)
                                     {
@@ -102,16 +102,16 @@ namespace VNDBUtils
                                     }
 
 
-                                    if (oSQLSever.LogIn(ref sLogin, ref sPsswd, ref sDBName, ref sSQLServer))
+                                    if (oSQLServer.LogIn(ref sLogin, ref sPsswd, ref sDBName, ref sSQLServer))
                                     {
                                         string sSchemaFolder = Path.Combine(sDBInfoFolder, "Schema");
                                         string sDataFolder = Path.Combine(sDBInfoFolder, "Data");
 
                                         if (Directory.Exists(sSchemaFolder) && Directory.Exists(sDataFolder))
                                         {
-                                            if (ExecuteSQLFiles(sSchemaFolder, oSQLSever, false))
+                                            if (ExecuteSQLFiles(sSchemaFolder, oSQLServer, false))
                                             {
-                                                bRes = ExecuteSQLFiles(sDataFolder, oSQLSever, true);
+                                                bRes = ExecuteSQLFiles(sDataFolder, oSQLServer, true);
                                             }
                                         }
                                     }
