@@ -100,7 +100,7 @@ namespace VNDBUtils
                                         {
                                             // add the object ID instead of the table ID
                                             // these Alias are mapped this way from the front
-                                            Id = (Convert.ToInt32(row[ForeignIdColumn].ToString())),
+                                            Id = Convert.ToInt32(row[ForeignIdColumn].ToString()),
                                             Name = row[NameColumn].ToString()
                                         });
                         }

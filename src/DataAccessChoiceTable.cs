@@ -65,9 +65,9 @@ namespace VNDBUtils
                 foreach (System.Data.DataRow row in dataSet.Tables[0].Rows)
                 {
                     ListValue.Add(
-                                 (IChoiceValue)new ChoiceValue()
+                                 new ChoiceValue()
                                     {
-                                        ID = (Convert.ToInt32(row[ForeignIdColumn].ToString())),
+                                        ID = Convert.ToInt32(row[ForeignIdColumn].ToString()),
                                         Name = row[ShortNameColumn].ToString()
                                     });
                 }
@@ -95,7 +95,6 @@ namespace VNDBUtils
         public IEnumerable<IChoiceValue> MatchValue(string queryField, string filter)
         {
             IList<IChoiceValue> ListValue = new List<IChoiceValue>();
-            IEnumerable<AliasTable> aliasTable = new List<AliasTable>();
             QueryHelper.SelectAll(_TableName);
             QueryHelper.AddEqualCondition(queryField, filter);
 
@@ -109,26 +108,26 @@ namespace VNDBUtils
                     foreach (System.Data.DataRow row in dataSet.Tables[0].Rows)
                     {
                         ListValue.Add(
-                                    (IChoiceValue)new ChoiceValue()
+                                    new ChoiceValue()
                                     {
-                                        ID = (Convert.ToInt32(row[ForeignIdColumn].ToString())),
+                                        ID = Convert.ToInt32(row[ForeignIdColumn].ToString()),
                                         Name = row[ShortNameColumn].ToString()
                                     });
                     }
                 }
                 else
                 {
-                    aliasTable = _dataAccessAliasTable
+                    var aliasTable = _dataAccessAliasTable
                                    .MatchValue(NameColumn, filter);
 
-                    if (aliasTable != null && (aliasTable).Count() > 0)
+                    if (aliasTable != null && aliasTable.Count() > 0)
                     {
                         foreach (AliasTable element in aliasTable)
                         {
                             ListValue.Add(
-                                        (IChoiceValue)new ChoiceValue()
+                                        new ChoiceValue()
                                         {
-                                            ID = (element.Id),
+                                            ID = element.Id,
                                             Name = element.Name
                                         });
                         } 

@@ -59,7 +59,7 @@ namespace VNDBUtils
             int iIndex = 0;
             foreach (var value in values)
             {
-                if (iIndex++ == (values.Count()) - 1)
+                if (iIndex++ == values.Count - 1)
                 { _where += value; }
                 else
                 {_where += value + ","; }

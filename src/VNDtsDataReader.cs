@@ -33,7 +33,7 @@ namespace VNDBUtils
                 object oRes = null;
 
                 CMqField oField = m_oFlds.GetFieldByGID(sFieldGID);
-                if ((oField != null))
+                if (oField != null)
                 {
                     oRes = GetItem(oField.FieldID, oRow);
                 }
@@ -84,7 +84,7 @@ namespace VNDBUtils
                 bool bRes = false;
 
                 CMqField oField = m_oFlds.GetFieldByGID(sFieldGID);
-                if ((oField != null))
+                if (oField != null)
                 {
                     string sCol = GetRowColumnName(oField.FieldID);
 
