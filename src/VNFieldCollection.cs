@@ -40,9 +40,10 @@ namespace VNDBUtils
             // misspelt member fails only when the query runs.
             var itemsCol = (dynamic[])MqFields.Items();
 
-            // Only fields whose FieldDataType equals 103 match, so a field with the right name but
-            // any other data type returns null here; use GetFieldByNameNoType to ignore the type.
-            var Field = from x in itemsCol where x.FieldName == fieldName && x.FieldDataType == 103 select x;
+            // Only single-choice fields (FieldDataType cenSingleChoice) match, so a field with the
+            // right name but any other data type returns null here; use GetFieldByNameNoType to
+            // ignore the type.
+            var Field = from x in itemsCol where x.FieldName == fieldName && x.FieldDataType == (int)cenDataTypeEnum.cenSingleChoice select x;
 
             // If several fields match, the first in Items() order wins and later duplicates are
             // ignored. An empty collection gives null.

@@ -5,7 +5,7 @@ namespace VNDBUtils.DataObjects
     /// </summary>
     public class AliasTable: IAliasTable
     {
-        #region IAliasTable 成员
+        #region IAliasTable Members
 
         /// <summary>
         /// Unset ids default to zero.

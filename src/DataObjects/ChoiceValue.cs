@@ -5,7 +5,7 @@ namespace VNDBUtils.DataObjects
     /// </summary>
     public class ChoiceValue : IChoiceValue
     {
-        #region IChoiceValue 成员
+        #region IChoiceValue Members
 
         public int ID
         {
